@@ -1,0 +1,57 @@
+using System;
+using System.Windows.Forms;
+
+namespace SOLRINIX.Bases
+{
+    public class MRightsType
+    {
+        readonly string[] STRCHN = { "超级管理员", "管理员", "操作员", "监视员" };
+        readonly string[] STRENG = { "Super", "Admin", "Operator", "Look" };
+        public string GetString(int type, int lng)
+        {
+            if (type >= STRCHN.Length) type = 2;
+            switch (lng)
+            {
+                case 1: return STRCHN[type];
+                default: return STRENG[type];
+            }
+        }
+        public string GetString(RightsType type, int lng)
+        {
+            return GetString((int)type, lng);
+        }
+        public string[] GetString(int lng)
+        {
+            switch (lng)
+            {
+                case 1: return STRCHN;
+                default: return STRENG;
+            }
+        }
+        public RightsType GetType(string name, int lng)
+        {
+            switch (lng)
+            {
+                case 1:
+                    for (int i = 0; i < STRCHN.Length; i++)
+                    {
+                        if (STRCHN[i].Equals(name)) return (RightsType)i;
+                    }
+                    break;
+                default:
+                    for (int i = 0; i < STRENG.Length; i++)
+                    {
+                        if (STRENG[i].Equals(name)) return (RightsType)i;
+                    }
+                    break;
+            }
+            return RightsType.Operator;
+        }
+        public void ListType(ref ComboBox comboBox, int lng)
+        {
+            comboBox.DataSource = GetString(lng);
+            comboBox.ValueMember = "Id";
+            comboBox.DisplayMember = "Name";
+        }
+    }
+}
