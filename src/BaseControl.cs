@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using SOLRINIX.Default;
 
 
 namespace SOLRINIX.Bases
@@ -14,8 +13,8 @@ namespace SOLRINIX.Bases
             InitializeComponent();
         }
 
-        private OperateState operState;
-        public OperateState OperState
+        private ActionType operState;
+        public ActionType OperState
         {
             get { return operState; }
             set { operState = value; }
@@ -32,7 +31,7 @@ namespace SOLRINIX.Bases
         /// </summary>
         public virtual void ChangeFont(Control control)
         {
-            control.Font = BaseSettings.AppsFont;
+            control.Font = IniSettings.AppsFont;
             ChangeControlFont(control);
         }
 
@@ -85,7 +84,7 @@ namespace SOLRINIX.Bases
         {
             base.Refresh();
             // Direct children first get this control's font, then ChangeFont overwrites every font
-            // with BaseSettings.AppsFont.
+            // with IniSettings.AppsFont.
             foreach (Control control in this.Controls)
             {
                 control.Font = this.Font;
@@ -134,7 +133,7 @@ namespace SOLRINIX.Bases
         /// </summary>
         public virtual void ControlLoad(object sender, EventArgs e)
         {
-            this.BackColor = BaseSettings.AppsColor ;
+            this.BackColor = IniSettings.AppsColor ;
             ChangeLanguage();
 
             //更改字体

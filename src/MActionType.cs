@@ -4,6 +4,11 @@ using System.Windows.Forms;
 namespace SOLRINIX.Bases
 {
     /// <summary>
+    /// 动作类型，前五个值与 MActionType 的名称数组一一对应
+    /// </summary>
+    public enum ActionType { Non = 0, Add, Edit, Delete, Look, Audit, Check }
+
+    /// <summary>
     /// 动作枚举类
     /// </summary>
     public class MActionType

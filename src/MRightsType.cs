@@ -3,6 +3,11 @@ using System.Windows.Forms;
 
 namespace SOLRINIX.Bases
 {
+    /// <summary>
+    /// 权限类型，与 MRightsType 的名称数组一一对应
+    /// </summary>
+    public enum RightsType { Super = 0, Admin, Operator, Look }
+
     public class MRightsType
     {
         readonly string[] STRCHN = { "超级管理员", "管理员", "操作员", "监视员" };

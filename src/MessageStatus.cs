@@ -3,6 +3,8 @@ namespace SOLRINIX.Bases
   using System;
   using System.Drawing;
 
+  public delegate void MessageEventHandler(object sender, MessageEventArgs e);
+
   public sealed class MessageEventArgs : EventArgs
   {
     private string _message;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using SOLRINIX.Default;
 
 namespace SOLRINIX.Bases
 {
@@ -13,41 +12,41 @@ namespace SOLRINIX.Bases
         /// </summary>
         /// <param name="state">操作状态</param>
         /// <param name="flag">true 或 false</param>
-        public static void OperateMessage(OperateState state, bool flag)
+        public static void OperateMessage(ActionType state, bool flag)
         {
-            // Only Add, Edit and Del show a message; any other state shows nothing. Text is
+            // Only Add, Edit and Delete show a message; any other state shows nothing. Text is
             // Chinese when AppsLanguage is Chinese and English otherwise. Success uses the
             // Asterisk icon, failure the Hand icon.
             switch (state)
             {
-                case OperateState.Add:
+                case ActionType.Add:
                     if (flag)
                     {
-                        MessageBox.Show(BaseSettings.AppsLanguage == BaseSettings.LngType.Chinese ? "添加成功!" : "Add succeed!", BaseSettings.AppsLanguage == BaseSettings.LngType.Chinese ? "信息" : "Infomation", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(IniSettings.AppsLanguage == IniSettings.LngType.CHN ? "添加成功!" : "Add succeed!", IniSettings.AppsLanguage == IniSettings.LngType.CHN ? "信息" : "Infomation", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                     else
                     {
-                        MessageBox.Show(BaseSettings.AppsLanguage == BaseSettings.LngType.Chinese ? "添加失败!" : "Add failed!", BaseSettings.AppsLanguage == BaseSettings.LngType.Chinese ? "信息" : "Infomation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show(IniSettings.AppsLanguage == IniSettings.LngType.CHN ? "添加失败!" : "Add failed!", IniSettings.AppsLanguage == IniSettings.LngType.CHN ? "信息" : "Infomation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
                     break;
-                case OperateState.Edit:
+                case ActionType.Edit:
                     if (flag)
                     {
-                        MessageBox.Show(BaseSettings.AppsLanguage == BaseSettings.LngType.Chinese ? "修改成功!" : "Edit succeed!", BaseSettings.AppsLanguage == BaseSettings.LngType.Chinese ? "信息" : "Infomation", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(IniSettings.AppsLanguage == IniSettings.LngType.CHN ? "修改成功!" : "Edit succeed!", IniSettings.AppsLanguage == IniSettings.LngType.CHN ? "信息" : "Infomation", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                     else
                     {
-                        MessageBox.Show(BaseSettings.AppsLanguage == BaseSettings.LngType.Chinese ? "修改失败!" : "Edit failed!", BaseSettings.AppsLanguage == BaseSettings.LngType.Chinese ? "信息" : "Infomation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show(IniSettings.AppsLanguage == IniSettings.LngType.CHN ? "修改失败!" : "Edit failed!", IniSettings.AppsLanguage == IniSettings.LngType.CHN ? "信息" : "Infomation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
                     break;
-                case OperateState.Del:
+                case ActionType.Delete:
                     if (flag)
                     {
-                        MessageBox.Show(BaseSettings.AppsLanguage == BaseSettings.LngType.Chinese ? "删除成功!" : "Delete succeed!", BaseSettings.AppsLanguage == BaseSettings.LngType.Chinese ? "信息" : "Infomation", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(IniSettings.AppsLanguage == IniSettings.LngType.CHN ? "删除成功!" : "Delete succeed!", IniSettings.AppsLanguage == IniSettings.LngType.CHN ? "信息" : "Infomation", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                     else
                     {
-                        MessageBox.Show(BaseSettings.AppsLanguage == BaseSettings.LngType.Chinese ? "删除失败!" : "Delete failed!", BaseSettings.AppsLanguage == BaseSettings.LngType.Chinese ? "信息" : "Infomation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show(IniSettings.AppsLanguage == IniSettings.LngType.CHN ? "删除失败!" : "Delete failed!", IniSettings.AppsLanguage == IniSettings.LngType.CHN ? "信息" : "Infomation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
                     break;
 

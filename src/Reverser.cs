@@ -5,6 +5,16 @@ using System.Reflection;
 namespace SOLRINIX.Bases
 {
     /// <summary>
+    /// 排序信息：属性名和排序方向
+    /// </summary>
+    public struct ReverserInfo
+    {
+        public enum Direction { ASC = 0, DESC }
+        public string name;
+        public Direction direction;
+    }
+
+    /// <summary>
     /// 列表混排。用于反射类成员属性进行自定义排序。
     /// </summary>
     public class Reverser<T> : IComparer<T>

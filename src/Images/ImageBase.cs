@@ -1308,10 +1308,9 @@ namespace SOLRINIX.Bases.Images
             try
             {
                 System.Drawing.Image image = System.Drawing.Image.FromFile(frompath);
-                // -1 means keep that side's original size. The sides are independent, so giving
-                // only width stretches without keeping the aspect ratio.
+                // -1 keeps the original width; a height of -1 scales with the width.
                 width = width == -1 ? Convert.ToInt32(image.Width) : width;
-                height = height == -1 ? Convert.ToInt32(image.Height) : height;
+                height = height == -1 ? Convert.ToInt32(image.Height * width / (double)image.Width) : height;
                 Bitmap bitmap = new Bitmap(width, height);
                 Graphics g = Graphics.FromImage(bitmap);
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
@@ -1586,7 +1585,7 @@ namespace SOLRINIX.Bases.Images
             string toThumbnail = temp + "\\temp.png";
             try
             {
-                ThumbnailMaker.MakeHighQualityThumbnail(fromFile, toThumbnail, 32, 32);
+                ImageCompress(fromFile, toThumbnail, 32, 32);
                 Bitmap thumbnail = new Bitmap(toThumbnail);
                 // This takes a 32x32 region in 24bpp, so alpha is dropped. The rectangle must lie
                 // within the thumbnail or Clone throws.
