@@ -26,7 +26,7 @@ namespace SOLRINIX.Bases
                 // screen's working area.
                 if (Cursor.Position.X > (frm.Left - 1) && Cursor.Position.X < frm.Right && Cursor.Position.Y > (frm.Top - 1) && Cursor.Position.Y < frm.Bottom)
                 {
-                    if (frm.Top <= 0 && frm.Left > 5 && frm.Left < (Screen.PrimaryScreen.WorkingArea.Width - frm.Width))
+                    if (frm.Top <= 0 && frm.Left > 5 && frm.Left <= (Screen.PrimaryScreen.WorkingArea.Width - frm.Width))
                     {
                         frm.Top = 0;
                     }

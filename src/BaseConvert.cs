@@ -246,6 +246,7 @@ namespace SOLRINIX.Bases
                                     if (len >= 11)
                                     {
                                         strcap = "";
+                                        v = u.Substring(j, 1);
                                         ls++;
                                     }
                                     else

@@ -40,6 +40,7 @@ namespace SOLRINIX.Bases
             try
             {
                 mMessage = "";
+                mError = "";
                 Process p = new Process();
                 p.StartInfo.FileName = StartFileName;
                 p.StartInfo.Arguments = StartFileArg;

@@ -979,7 +979,7 @@ namespace SOLRINIX.Bases
           }
 
         case (int)Lat.IDType.CardID:
-          if (RegexBase.IsIdCard(str))
+          if (RegexBase.IsNumber(str))
           {
             str = str.PadRight(24, 'B');
             bytArray = HexStringToByteArray(str);

@@ -28,7 +28,7 @@ namespace SOLRINIX.Bases
             get
             {
                 if (Platform.Equals("WinCE")) { m_CurrentPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase); }
-                else if (Platform.Equals("Win32NT")) { m_CurrentPath = Directory.GetCurrentDirectory(); }
+                else if (Platform.Equals("Win32NT") || Platform.Equals("Unix")) { m_CurrentPath = Directory.GetCurrentDirectory(); }
                 return m_CurrentPath;
             }
         }
@@ -205,6 +205,8 @@ namespace SOLRINIX.Bases
             CreateFile(strDatabase); 
             if (!File.Exists(strDatabase)) SaveDatabase();
             IniFile IF = new IniFile(strDatabase);
+            mDBType = IF.GetInt32("DB", "DBType", mDBType);
+            mBackupDatabaseName = IF.GetString("DB", "BackupDatabaseName", mBackupDatabaseName);
             mSqlServerName = IF.GetString("SQL", "ServerName", mSqlServerName);
 
             mSqlAuthentication = IF.GetBoolean("SQL", "Authentication", mSqlAuthentication);

@@ -215,7 +215,7 @@ namespace SOLRINIX.Bases.Controls
         public virtual void ChangeFont(Control ctl)
         {
             // This replaces the label with ctl.Text without the operation suffix, which is why
-            // ControlLoad appends the suffix again afterwards.
+            // ControlLoad and Refresh append the suffix again afterwards.
             titleName.Text = ctl.Text;
             ctl.Font = IniSettings.AppsFont;
             ChangeControlFont(ctl);
@@ -256,6 +256,7 @@ namespace SOLRINIX.Bases.Controls
             base.Refresh();
             foreach (Control c in this.Controls) { c.Font = this.Font; c.Refresh(); }
             ChangeFont(this);
+            titleName.Text = this.Text + mOperStateString;
             // Docking is laid out from the back of the z-order. With the title bar at the back it
             // takes the top 28 px before pnlDrawing fills the rest.
             titleControl.SendToBack(); 

@@ -134,12 +134,13 @@ namespace SOLRINIX.Bases.Images
                 int sum = 0;
                 while (lstData.Count > max) lstData.RemoveAt(0);
                 lstData.Add(data);
+                // The minimum and maximum and their indices are found anew over the values the
+                // list now holds.
+                mMinValue = mMaxValue = lstData[0];
+                mMinIndex = mMaxIndex = 0;
                 for (int i = 0; i < lstData.Count; i++)
                 {
-                    // A minimum of 0 counts as not yet set, so any value replaces it. The minimum
-                    // and maximum are not reset between calls: the maximum only ever grows, and
-                    // its index is where it was found in the list at that time.
-                    if (mMinValue == 0 || mMinValue > lstData[i])
+                    if (mMinValue > lstData[i])
                     {
                         mMinValue = lstData[i];
                         mMinIndex = i;

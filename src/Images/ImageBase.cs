@@ -835,11 +835,12 @@ namespace SOLRINIX.Bases.Images
                 for (int j = 0; j < sourceImg.Height; j++)
                 {
                     System.Drawing.Color tcol = mybmp.GetPixel(i, j);
-                    // The inverted blue value is compared with the mean of the uninverted values.
-                    // A pixel turns black when 255-B exceeds the mean and white otherwise. For
-                    // example, with mean 100, B=100 gives 155 > 100, so the pixel is black.
+                    // The inverted blue value is compared with the inverted mean. A pixel turns
+                    // black when 255-B exceeds 255-mean, that is when it is darker than the mean,
+                    // and white otherwise. For example, with mean 100, B=50 gives 205 > 155, so
+                    // the pixel is black.
                     int pixel = 255 - tcol.B;
-                    System.Drawing.Color newcol = pixel > allBright ? System.Drawing.Color.FromArgb(0, 0, 0) : System.Drawing.Color.FromArgb(255, 255, 255);
+                    System.Drawing.Color newcol = pixel > 255 - allBright ? System.Drawing.Color.FromArgb(0, 0, 0) : System.Drawing.Color.FromArgb(255, 255, 255);
                     mybmp.SetPixel(i, j, newcol);
                 }
             }
@@ -991,7 +992,9 @@ namespace SOLRINIX.Bases.Images
                 if (T > Tmax)
                 {
                     Tmax = T;
-                    threshold = (byte)i;
+                    // The dark class ends at level i, and Threshoding turns gray >= threshold
+                    // white, so the cut is the level above it.
+                    threshold = (byte)(i + 1);
                 }
             }
 
@@ -1205,7 +1208,7 @@ namespace SOLRINIX.Bases.Images
             else if (location == "T")
             {
                 x = img.Width / 2 - waterimg.Width / 2;
-                y = img.Height - waterimg.Height;
+                y = 10;
             }
             else if (location == "RT")
             {
