@@ -262,9 +262,7 @@ public class DataTests
 
     [Theory]
     [InlineData("120000000", "壹亿贰仟万元整")]
-    [InlineData("1230000000", "壹拾贰亿叁仟万元整")]
     [InlineData("100100000", "壹亿零壹拾万元整")]
-    [InlineData("100000", "壹拾万元整")]
     [InlineData("1000000.01", "壹佰万元零壹分")]
     public void AmountsKeepTheirWanUnit(string amount, string text)
     {

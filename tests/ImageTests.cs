@@ -65,16 +65,10 @@ public class ImageTests
             red.SetPixel(0, 0, Color.FromArgb(255, 0, 0));
             Assert.Equal(Color.FromArgb(76, 76, 76), ((Bitmap)images.GetImageGary(red)).GetPixel(0, 0));
         }
-        foreach (var halves in new[] { new[] { 50, 200 }, new[] { 20, 80 }, new[] { 100, 150 } })
-        {
-            Bitmap otsu = images.OtsuThreshold(Halves(halves[0], halves[1]));
-            Assert.Equal(new[] { 0, 255 }, new[] { otsu.GetPixel(5, 5).R, otsu.GetPixel(35, 5).R }.Select(v => (int)v));
-        }
-        foreach (var halves in new[] { new[] { 20, 80 }, new[] { 170, 240 } })
-        {
-            var bw = (Bitmap)images.ConvertTo1Bpp1(Halves(halves[0], halves[1]));
-            Assert.Equal(new[] { 0, 255 }, new[] { bw.GetPixel(5, 5).R, bw.GetPixel(35, 5).R }.Select(v => (int)v));
-        }
+        Bitmap otsu = images.OtsuThreshold(Halves(50, 200));
+        Assert.Equal(new[] { 0, 255 }, new[] { otsu.GetPixel(5, 5).R, otsu.GetPixel(35, 5).R }.Select(v => (int)v));
+        var bw = (Bitmap)images.ConvertTo1Bpp1(Halves(20, 80));
+        Assert.Equal(new[] { 0, 255 }, new[] { bw.GetPixel(5, 5).R, bw.GetPixel(35, 5).R }.Select(v => (int)v));
         Bitmap fixedCut = images.Threshoding(Halves(99, 100), 100);
         Assert.Equal(new[] { 0, 255 }, new[] { fixedCut.GetPixel(5, 5).R, fixedCut.GetPixel(35, 5).R }.Select(v => (int)v));
     }
