@@ -68,7 +68,7 @@ namespace SOLRINIX.Bases
             List<string> lines = new List<string>();
             if (File.Exists(mPath)) lines.AddRange(File.ReadAllLines(mPath, Encoding.UTF8));
             string line = key + "=" + value;
-            int index = FindKey(lines.ToArray(), section, key);
+            int index = FindKey(lines, section, key);
             if (index >= 0)
             {
                 lines[index] = line;
@@ -99,10 +99,10 @@ namespace SOLRINIX.Bases
         /// <summary>
         /// 键所在的行号，找不到时返回 -1
         /// </summary>
-        private static int FindKey(string[] lines, string section, string key)
+        private static int FindKey(IList<string> lines, string section, string key)
         {
             bool inSection = false;
-            for (int i = 0; i < lines.Length; i++)
+            for (int i = 0; i < lines.Count; i++)
             {
                 if (IsSection(lines[i], null)) { inSection = IsSection(lines[i], section); continue; }
                 int equal = lines[i].IndexOf('=');
@@ -115,7 +115,7 @@ namespace SOLRINIX.Bases
         /// <summary>
         /// 节最后一个非空行之后的行号，节不存在时返回 -1
         /// </summary>
-        private static int FindSectionEnd(List<string> lines, string section)
+        private static int FindSectionEnd(IList<string> lines, string section)
         {
             int end = -1;
             bool inSection = false;

@@ -44,7 +44,7 @@ namespace SOLRINIX.Bases
         /// </summary>
         public static bool IsDec(string input)
         {
-            return IsMatch(input, @"^[0-9]+$");
+            return IsNumber(input);
         }
 
         /// <summary>
