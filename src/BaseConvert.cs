@@ -21,8 +21,8 @@ namespace SOLRINIX.Bases
         /// <returns>bool</returns>
         public static bool ValiText(string KeyInString, string VaLidateString, bool Editable)
         {
-            // Only the valid set is upper-cased, not the input. With the set "abc", "A" passes and
-            // "a" fails.
+            // The valid set and the input are both upper-cased, so case does not matter. With the
+            // set "abc", "A" and "a" pass.
             string strValidChars = "";
 
             // Char 8 is backspace. Adding it lets backspace through when editing is allowed.
@@ -36,7 +36,7 @@ namespace SOLRINIX.Bases
 
             for (int i = 0; i < KeyInString.Length; i++)
             {
-                int index = strValidChars.IndexOf(chrInput[i]);
+                int index = strValidChars.IndexOf(char.ToUpper(chrInput[i]));
                 if (index < 0)
                 {
                     return false;
@@ -69,7 +69,7 @@ namespace SOLRINIX.Bases
                 strValidChars = VaLidateString.ToUpper();
 
 
-            if (strValidChars.IndexOf(KeyIn) < 0)
+            if (strValidChars.IndexOf(char.ToUpper(KeyIn)) < 0)
                 return Convert.ToChar(0);
             else
                 return KeyIn;

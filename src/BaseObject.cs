@@ -28,13 +28,13 @@ namespace SOLRINIX.Bases
             int index = 0;
             foreach (System.Reflection.FieldInfo fi in this.GetType().GetFields())
             {
-                // Fields whose type is ICloneable get a clone of their value. Other fields get the
-                // same value or reference.
+                // Fields whose type is ICloneable get a clone of their value, or null. Other fields
+                // get the same value or reference.
                 Type checkCloneInterface = fi.FieldType.GetInterface("ICloneable", true);
                 if (checkCloneInterface != null)
                 {
                     ICloneable currentObject = (ICloneable)fi.GetValue(this);
-                    f[index].SetValue(obj, currentObject.Clone());
+                    f[index].SetValue(obj, currentObject == null ? null : currentObject.Clone());
                 }
                 else
                 {
@@ -47,7 +47,7 @@ namespace SOLRINIX.Bases
                 Type checkEnumerableInterface = fi.FieldType.GetInterface("IEnumerable", true);
 
                 //Add yourself Clone logic 添加你要克隆管理数组指针中的逻辑
-                if (checkEnumerableInterface != null)
+                if (checkEnumerableInterface != null && fi.GetValue(this) != null)
                 {
                     IEnumerable currentEnumerable = (IEnumerable)fi.GetValue(this);
                     Type checkListInterface = f[index].FieldType.GetInterface("IList", true);
@@ -56,13 +56,15 @@ namespace SOLRINIX.Bases
 
                     #region if Is IList  如果是IList
                     // j follows the enumeration order, so iList[j] replaces the element at the
-                    // same position as the source item.
+                    // same position as the source item. A list that is not cloneable was copied
+                    // by reference, so the copy gets a new list of the same type first.
                     if (checkListInterface != null)
                     {
                         IList iList = (IList)f[index].GetValue(obj);
+                        if (iList == currentEnumerable) { iList = (IList)Activator.CreateInstance(iList.GetType(), currentEnumerable); f[index].SetValue(obj, iList); }
                         foreach (object item in currentEnumerable)
                         {
-                            checkCloneInterface = item.GetType().GetInterface("ICloneable", true);
+                            checkCloneInterface = item == null ? null : item.GetType().GetInterface("ICloneable", true);
                             if (checkCloneInterface != null)
                             {
                                 ICloneable clone = (ICloneable)item;
@@ -76,12 +78,13 @@ namespace SOLRINIX.Bases
                     else if (checkDictionaryInterface != null)
                     {
                         IDictionary iDic = (IDictionary)f[index].GetValue(obj);
+                        if (iDic == currentEnumerable) { iDic = (IDictionary)Activator.CreateInstance(iDic.GetType(), currentEnumerable); f[index].SetValue(obj, iDic); }
                         j = 0;
-                        // Enumerating a non-generic IDictionary yields DictionaryEntry items.
-                        // Values are replaced by key in the copied dictionary.
-                        foreach (DictionaryEntry item in currentEnumerable)
+                        // Enumerating through IDictionary yields DictionaryEntry items, generic
+                        // dictionaries too. Values are replaced by key in the copied dictionary.
+                        foreach (DictionaryEntry item in (IDictionary)currentEnumerable)
                         {
-                            checkCloneInterface = item.Value.GetType().GetInterface("ICloneable", true);
+                            checkCloneInterface = item.Value == null ? null : item.Value.GetType().GetInterface("ICloneable", true);
                             if (checkCloneInterface != null)
                             {
                                 ICloneable clone = (ICloneable)item.Value;

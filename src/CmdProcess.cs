@@ -96,7 +96,7 @@ namespace SOLRINIX.Bases
         {
             if (e.Data != null)
             {
-                mMessage += e.Data;
+                lock (this) mMessage += e.Data;
                 if (ReadStdOutput != null)
                     ReadStdOutput(e.Data);
             }
@@ -116,7 +116,7 @@ namespace SOLRINIX.Bases
         {
             try
             {
-                mMessage += "|";
+                lock (this) mMessage += "|";
                 if (ProcessExited != null)
                     ProcessExited(sender, e);
             }

@@ -110,9 +110,9 @@ namespace SOLRINIX.Bases
       }
       catch
       {
-        // Any out-of-range field (for example month 0 or day 0) returns the current time instead
-        // of throwing, so callers cannot tell bad input from a real record.
-        return DateTime.Now;
+        // Any out-of-range field (for example month 0 or day 0) returns DateTime.MinValue instead
+        // of throwing, so callers can tell bad input from a real record.
+        return DateTime.MinValue;
       }
     }
 

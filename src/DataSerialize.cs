@@ -12,6 +12,16 @@ namespace SOLRINIX.Bases
 {
     public class BinSerialize
     {
+        //加密密钥：appSettings 的 SecurityKey，未设置时为 SecurityBase.SECURITY_KEY
+        internal static string Key
+        {
+            get
+            {
+                string key = AppSettings.GetValue("SecurityKey");
+                return key == "" ? SecurityBase.SECURITY_KEY : key;
+            }
+        }
+
         //序列化
         public static MemoryStream Serialize(object request)
         {
@@ -39,12 +49,12 @@ namespace SOLRINIX.Bases
 
         public static byte[] SerializeEncrypt(object request)
         {
-            return SecurityBase.DESEncrypt(Serialize(request).ToArray(), "CHANGEME");
+            return SecurityBase.DESEncrypt(Serialize(request).ToArray(), Key);
         }
 
         public static object DeSerializeEncrypt(byte[] iData)
         {
-            byte[] RetBytes = SecurityBase.DESDecrypt(iData, "CHANGEME");
+            byte[] RetBytes = SecurityBase.DESDecrypt(iData, Key);
             return DeSerialize(new MemoryStream(RetBytes));
         }
     }
@@ -87,16 +97,16 @@ namespace SOLRINIX.Bases
         }
         public static byte[] SerializeEncrypt(object request)
         {
-            return SecurityBase.DESEncrypt(Serialize(request).ToArray(), "CHANGEME");
+            return SecurityBase.DESEncrypt(Serialize(request).ToArray(), BinSerialize.Key);
         }
         public static byte[] SerializeEncrypt<T>(object request)
         {
-            return SecurityBase.DESEncrypt(Serialize<T>(request).ToArray(), "CHANGEME");
+            return SecurityBase.DESEncrypt(Serialize<T>(request).ToArray(), BinSerialize.Key);
         }
 
         public static T DeSerializeEncrypt<T>(byte[] iData)
         {
-            byte[] RetBytes = SecurityBase.DESDecrypt(iData, "CHANGEME");
+            byte[] RetBytes = SecurityBase.DESDecrypt(iData, BinSerialize.Key);
             return DeSerialize<T>(new MemoryStream(RetBytes));
         }
 

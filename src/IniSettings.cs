@@ -87,14 +87,14 @@ namespace SOLRINIX.Bases
             IF.WriteValue("AUTOLOGIN", "FirstLogin", mFirstLogin);
             IF.WriteValue("AUTOLOGIN", "IsSaveLoginPassword", mIsSaveLoginPassword);
             IF.WriteValue("AUTOLOGIN", "SaveLoginName", mSaveLoginName);
-            IF.WriteValue("AUTOLOGIN", "SaveLoginPassword", mSaveLoginPassword);
+            IF.WriteValue("AUTOLOGIN", "SaveLoginPassword", SecurityBase.DESEncrypt(mSaveLoginPassword, "Parking2"));//Encrypt
             IF.WriteValue("AUTOLOGIN", "AutoLogin", mAutoLogin);
             IF.WriteValue("AUTOLOGIN", "IsLoginIn", mIsLogin);
             IF.WriteValue("AUTOLOGIN", "AutoNavigation", mAutoNavigation);
             IF.WriteValue("AUTOLOGIN", "IncludeDepart", mIncludeDepart);
             IF.WriteValue("LOGININFO", "LoginID", mLoginID);
             IF.WriteValue("LOGININFO", "LoginUsername", mLoginUsername);
-            IF.WriteValue("LOGININFO", "LoginPassword", mLoginPassword);
+            IF.WriteValue("LOGININFO", "LoginPassword", SecurityBase.DESEncrypt(mLoginPassword, "Parking2"));//Encrypt
             IF.WriteValue("LOGININFO", "LoginLevel", mLoginLevel);
             IF.WriteValue("LOGININFO", "LoginPersonID", mLoginPersonID);
             IF.WriteValue("LOGININFO", "LoginDepartID", mLoginDepartID);
@@ -111,14 +111,14 @@ namespace SOLRINIX.Bases
             mFirstLogin = IF.GetBoolean("AUTOLOGIN", "FirstLogin", mFirstLogin);
             mIsSaveLoginPassword = IF.GetBoolean("AUTOLOGIN", "IsSaveLoginPassword", mIsSaveLoginPassword);
             mSaveLoginName = IF.GetString("AUTOLOGIN", "SaveLoginName", mSaveLoginName);
-            mSaveLoginPassword = IF.GetString("AUTOLOGIN", "SaveLoginPassword", mSaveLoginPassword);
+            mSaveLoginPassword = SecurityBase.DESDecrypt(IF.GetString("AUTOLOGIN", "SaveLoginPassword", mSaveLoginPassword), "Parking2");//Decrypt
             mAutoLogin = IF.GetBoolean("AUTOLOGIN", "AutoLogin", mAutoLogin);
             mIsLogin = IF.GetBoolean("AUTOLOGIN", "IsLoginIn", mIsLogin);
             mAutoNavigation = IF.GetBoolean("AUTOLOGIN", "AutoNavigation", mAutoNavigation);
             mIncludeDepart = IF.GetBoolean("AUTOLOGIN", "IncludeDepart", mIncludeDepart);
             mLoginID = IF.GetInt32("LOGININFO", "LoginID", mLoginID);
             mLoginUsername = IF.GetString("LOGININFO", "LoginUsername", mLoginUsername);
-            mLoginPassword = IF.GetString("LOGININFO", "LoginPassword", mLoginPassword);
+            mLoginPassword = SecurityBase.DESDecrypt(IF.GetString("LOGININFO", "LoginPassword", mLoginPassword), "Parking2");//Decrypt
             mLoginLevel = IF.GetInt32("LOGININFO", "LoginLevel", mLoginLevel);
             mLoginPersonID = IF.GetInt32("LOGININFO", "LoginPersonID", mLoginPersonID);
             mLoginDepartID = IF.GetInt32("LOGININFO", "LoginDepartID", mLoginDepartID);
@@ -308,7 +308,7 @@ namespace SOLRINIX.Bases
             string file = strBasePath + "\\language\\" + mLanguageName + "\\" + fileName + ".ini";
             CreateFile(file); if (!File.Exists(file)) SaveLanguage(fileName, enArray, cnArray, twArray);
             IniFile IF = new IniFile(file); List<string> list = new List<string>();
-            int count = IF.GetInt32("MAIN", "COUNT", enArray.Length);
+            int count = Math.Min(IF.GetInt32("MAIN", "COUNT", enArray.Length), enArray.Length);
             int i = 0;
             for (; i < count; i++)
             {
@@ -394,8 +394,8 @@ namespace SOLRINIX.Bases
             IniFile IF = new IniFile(strApplicationPath);
             mAppsNameEN = IF.GetString("APPBASE", "AppsNameEN", mAppsNameEN);
             mAppsNameCN = IF.GetString("APPBASE", "AppsNameCN", mAppsNameCN);
-            mAppsFont = (Font)(new System.Drawing.FontConverter().ConvertFromString(IF.GetString("APPBASE", "Font", new System.Drawing.FontConverter().ConvertToInvariantString(mAppsFont))));
-            mAppsColor = (Color)(new System.Drawing.ColorConverter().ConvertFromString(IF.GetString("APPBASE", "AppsColor", new System.Drawing.ColorConverter().ConvertToInvariantString(mAppsColor))));
+            mAppsFont = (Font)(new System.Drawing.FontConverter().ConvertFromInvariantString(IF.GetString("APPBASE", "Font", new System.Drawing.FontConverter().ConvertToInvariantString(mAppsFont))));
+            mAppsColor = (Color)(new System.Drawing.ColorConverter().ConvertFromInvariantString(IF.GetString("APPBASE", "AppsColor", new System.Drawing.ColorConverter().ConvertToInvariantString(mAppsColor))));
             mImageType = IF.GetInt32("APPBASE", "ImageType", mImageType);
             mCompany = IF.GetString("APPBASE", "Company", mCompany);
             mCardType = IF.GetInt32("APPBASE", "CardType", mCardType);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace SOLRINIX.Bases
@@ -54,7 +55,7 @@ namespace SOLRINIX.Bases
         }
         public void ListType(ref ComboBox comboBox, int lng)
         {
-            comboBox.DataSource = GetString(lng);
+            comboBox.DataSource = GetString(lng).Select((name, id) => new BaseInfo { Id = id, Name = name }).ToList();
             comboBox.ValueMember = "Id";
             comboBox.DisplayMember = "Name";
         }

@@ -15,6 +15,7 @@ namespace SOLRINIX.Bases
         /// </summary>
         public const string SECURITY_KEY = "CHANGEME";
 
+        [ThreadStatic]
         private static byte[] key;
         private static byte[] iv = System.Text.Encoding.ASCII.GetBytes("software");
 
@@ -35,7 +36,7 @@ namespace SOLRINIX.Bases
             SHA1CryptoServiceProvider sha =
                       new SHA1CryptoServiceProvider();
             byte[] output = sha.ComputeHash(
-                      System.Text.Encoding.ASCII.GetBytes(inputString));
+                      System.Text.Encoding.UTF8.GetBytes(inputString));
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             for (int i = 0; i < output.Length; i++)
             {

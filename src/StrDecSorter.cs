@@ -34,11 +34,14 @@ namespace SOLRINIX.Bases
                         ys1 += yy[n].ToString();
                         n++;
                     }
-                    if (int.Parse(xs1) > int.Parse(ys1))
+                    // 补零到相同长度后按字符比较，任意长度的数字都不会溢出。
+                    int width = Math.Max(xs1.Length, ys1.Length);
+                    xs1 = xs1.PadLeft(width, '0'); ys1 = ys1.PadLeft(width, '0');
+                    if (string.CompareOrdinal(xs1, ys1) > 0)
                     {
                         return 1;
                     }
-                    if (int.Parse(xs1) < int.Parse(ys1))
+                    if (string.CompareOrdinal(xs1, ys1) < 0)
                     {
                         return -1;
                     }

@@ -37,6 +37,11 @@ public class DataTests
         Assert.Equal(RightsType.Look, rights.GetType("监视员", 1));
         Assert.Equal(RightsType.Operator, rights.GetType("Nobody", 0));
         Assert.Equal("Operator", rights.GetString(9, 0));
+
+        var box = new ComboBox { BindingContext = new BindingContext() };
+        rights.ListType(ref box, 1);
+        box.SelectedValue = (int)RightsType.Look;
+        Assert.Equal("监视员", box.Text);
     }
 
     [Fact]
@@ -84,7 +89,7 @@ public class DataTests
         Assert.Equal(time, ConvertData.ToDateTimeWithWeek(ConvertData.ToDateTimeBytesWithWeek(time)));
         Assert.Equal(new byte[] { 0x6F, 0x30, 0xAF, 0x6D }, ConvertData.ToShortDateTimeBytes(time));
         Assert.Equal(time.AddSeconds(-1), ConvertData.ToDateTime(ConvertData.ToShortDateTimeBytes(time), 0));
-        Assert.InRange(ConvertData.ToDateTime(new byte[2], new byte[2]), DateTime.Now.AddMinutes(-1), DateTime.Now);
+        Assert.Equal(DateTime.MinValue, ConvertData.ToDateTime(new byte[2], new byte[2]));
 
         Assert.Equal(0x45, ConvertData.IntToBCD(45));
         Assert.Equal(45, ConvertData.BCDToInt(0x45));
@@ -150,6 +155,7 @@ public class DataTests
     public void HashesAndDesRoundTrips()
     {
         Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", SecurityBase.StringToSHA1Hash("abc"));
+        Assert.NotEqual(SecurityBase.StringToSHA1Hash("停车"), SecurityBase.StringToSHA1Hash("中文"));
         Assert.Equal("ce1473cf80c6b3fda8e3dfc06adc315", SecurityBase.MD5Encrypt("abc"));
         string file = Path.GetTempFileName();
         File.WriteAllText(file, "abc");
@@ -185,6 +191,20 @@ public class DataTests
         string xml = XmlSerialize.Serialize(card, Encoding.UTF8);
         Assert.Contains("<Balance>20</Balance>", xml);
         Assert.Equal("粤B12345", XmlSerialize.Deserialize<Card>(xml, Encoding.UTF8).Number);
+
+        // A key set in the program's appSettings replaces the built-in one.
+        AppSettings.SetValue("SecurityKey", "S3cret!!");
+        try
+        {
+            byte[] sealedList = BinSerialize.SerializeEncrypt(list);
+            Assert.NotEqual(SecurityBase.DESEncrypt(BinSerialize.Serialize(list).ToArray(), SecurityBase.SECURITY_KEY), sealedList);
+            Assert.Equal(list, BinSerialize.DeSerializeEncrypt(sealedList));
+            Assert.Equal("粤B12345", XmlSerialize.DeSerializeEncrypt<Card>(XmlSerialize.SerializeEncrypt(card)).Number);
+        }
+        finally
+        {
+            AppSettings.SetValue("SecurityKey", "");
+        }
     }
 
     [Fact]
@@ -196,9 +216,9 @@ public class DataTests
         rows.Sort(new Reverser<BaseInfo>("SOLRINIX.Bases.BaseInfo, SOLRINIX.Bases", "Name", ReverserInfo.Direction.DESC));
         Assert.Equal("C b a", string.Join(" ", rows));
 
-        var names = new List<string> { "a10", "a2", "a1b", "a1" };
+        var names = new List<string> { "a10", "a2", "a1b", "a1", "a30123456789", "a040123456789" };
         names.Sort(new StrDecSorter<string>());
-        Assert.Equal(new[] { "a1", "a1b", "a2", "a10" }, names);
+        Assert.Equal(new[] { "a1", "a1b", "a2", "a10", "a30123456789", "a040123456789" }, names);
         Assert.Throws<ArgumentException>(() => ((IComparer<string>)new StrDecSorter<string>()).Compare(null, "a"));
 
         using (var box = new ListBox())
@@ -216,6 +236,9 @@ public class DataTests
         public int[] Counts = { 1, 2 };
         public Part Main = new Part { Code = "M" };
         public ArrayList Parts = new ArrayList { new Part { Code = "P" } };
+        public Part Spare;
+        public List<Part> Items = new List<Part> { new Part { Code = "I" } };
+        public Dictionary<string, Part> ByCode = new Dictionary<string, Part> { { "D", new Part { Code = "D" } } };
     }
 
     [Fact]
@@ -226,19 +249,26 @@ public class DataTests
         copy.Counts[0] = 9;
         copy.Main.Code = "X";
         ((Part)copy.Parts[0]).Code = "Y";
+        copy.Items[0].Code = "Z";
+        copy.Items.Add(new Part());
+        copy.ByCode["D"].Code = "W";
         Assert.Equal(new[] { 1, 2 }, order.Counts);
         Assert.Equal("M", order.Main.Code);
         Assert.Equal("P", ((Part)order.Parts[0]).Code);
+        Assert.Null(copy.Spare);
+        Assert.Equal("I", order.Items.Single().Code);
+        Assert.Equal("D", order.ByCode["D"].Code);
     }
 
     [Fact]
     public void TextHelpersValidateSpellAmountsAndBoundDates()
     {
         Assert.True(BaseConvert.ValiText("A1", "abc123", false));
-        Assert.False(BaseConvert.ValiText("a", "abc123", false));
+        Assert.True(BaseConvert.ValiText("a", "abc123", false));
         Assert.False(BaseConvert.ValiText("\b", "abc", false));
         Assert.True(BaseConvert.ValiText("\b", "abc", true));
         Assert.Equal('\0', BaseConvert.ValiText('z', "abc", true));
+        Assert.Equal('a', BaseConvert.ValiText('a', "abc", false));
 
         Assert.Equal("壹仟贰佰叁拾肆元伍角整", BaseConvert.RMBToCh(1234.5m));
         Assert.Equal("零元整", BaseConvert.RMBToCh(0m));

@@ -53,7 +53,26 @@ public class ImageTests
             Assert.Null(images.CutForCustom(source, 100, 0, 10, 10));
             Assert.Equal(new Size(50, 50), images.GetImageThumb(source, 0.5).Size);
             Assert.Same(source, images.GetImageThumb(source, 2.0));
-            Assert.Equal(new Size(30, 20), images.GetImageThumb(source, new Size(30, 20)).Size);
+            Bitmap thumb = images.GetImageThumb(source, new Size(30, 20));
+            Assert.Equal(new Size(30, 20), thumb.Size);
+            // The square source keeps its shape: 20x20 in the middle, the sides left empty.
+            Assert.Equal(0, thumb.GetPixel(2, 10).A);
+        }
+
+        // Square and custom cuts are written as JPEG; a square source is scaled whole.
+        using (var png = new MemoryStream())
+        {
+            Halves(0, 255, 80, 80).Save(png, ImageFormat.Png);
+            string square = Path.Combine(folder, "square.jpg"), custom = Path.Combine(folder, "custom.jpg");
+            images.CutForSquare(png, square, 40, 90);
+            png.Position = 0;
+            images.CutForCustom(png, custom, 40, 20, 90);
+            using (var result = new Bitmap(square))
+            {
+                Assert.Equal(ImageFormat.Jpeg, result.RawFormat);
+                Assert.True(result.GetPixel(35, 20).R > 200);
+            }
+            using (var result = new Bitmap(custom)) Assert.Equal(ImageFormat.Jpeg, result.RawFormat);
         }
     }
 
@@ -115,6 +134,9 @@ public class ImageTests
         Assert.True(images.SaveImage(xml, Halves(0, 255)));
         Assert.Equal(255, ((Bitmap)images.LoadImage(xml)).GetPixel(35, 5).R);
         Assert.Null(images.LoadImage(Path.Combine(folder, "missing.jpg")));
+        // A bare file name is saved in the current folder.
+        Assert.True(images.SaveImage("bare.xml", Halves(0, 255)));
+        File.Delete("bare.xml");
     }
 
     [Fact]
@@ -129,6 +151,9 @@ public class ImageTests
             Application.DoEvents();
             chart.Init(box);
             foreach (int value in new[] { 30, 80, 50, 20 }) chart.DrawLineS(0, value);
+            Application.DoEvents();
+            // The chart is drawn into its bitmap, which the box shows.
+            Assert.Contains(Enumerable.Range(0, 800).SelectMany(x => Enumerable.Range(0, 600).Select(y => chart.mybitmap.GetPixel(x, y))), c => c.ToArgb() == Color.Blue.ToArgb());
 
             using (var shot = new Bitmap(800, 600))
             {
@@ -142,6 +167,10 @@ public class ImageTests
             Application.DoEvents();
             chart.DrawLineS(0, 40);
             chart.DrawLineS(0, 45);
+            // The box belongs to the form, so disposing the chart leaves it alone.
+            chart.Dispose();
+            Assert.False(box.IsDisposed);
+            Application.DoEvents();
         }
     }
 

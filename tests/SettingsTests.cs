@@ -22,6 +22,7 @@ public class SettingsTests
         IniSettings.IPPort = 5000;
         IniSettings.WriteCard = "A1B2";
         IniSettings.LoginUsername = "admin";
+        IniSettings.LoginPassword = "p@ss=word";
         IniSettings.AutoLogin = true;
         IniSettings.FlowType = 2;
         IniSettings.ModuleType = 3;
@@ -30,7 +31,7 @@ public class SettingsTests
         {
             IniSettings.AppsNameCN = ""; IniSettings.SaveImageType = IniSettings.ImageType.Database; IniSettings.Province = "";
             IniSettings.SqlServerName = "."; IniSettings.SqlPassword = ""; IniSettings.IP = ""; IniSettings.IPPort = 0;
-            IniSettings.WriteCard = ""; IniSettings.LoginUsername = ""; IniSettings.AutoLogin = false;
+            IniSettings.WriteCard = ""; IniSettings.LoginUsername = ""; IniSettings.LoginPassword = ""; IniSettings.AutoLogin = false;
             IniSettings.FlowType = 0; IniSettings.ModuleType = 0;
         }, () =>
         {
@@ -47,13 +48,16 @@ public class SettingsTests
         Assert.Equal(5000, IniSettings.IPPort);
         Assert.Equal("A1B2", IniSettings.WriteCard);
         Assert.Equal("admin", IniSettings.LoginUsername);
+        Assert.Equal("p@ss=word", IniSettings.LoginPassword);
         Assert.True(IniSettings.AutoLogin);
         Assert.Equal(2, IniSettings.FlowType);
         Assert.Equal(3, IniSettings.ModuleType);
-        // The numbers carry a comment after them, and the SQL credentials are stored encrypted.
+        // The numbers carry a comment after them, and the SQL credentials and the login password
+        // are stored encrypted.
         Assert.Contains("ImageType=2  //", File.ReadAllText("ads/adapp.ads"));
         Assert.Contains("FlowType=2 //", File.ReadAllText("ads/admonitor.ads"));
         Assert.DoesNotContain("p@ss=word", File.ReadAllText("ads/ss.dat"));
+        Assert.DoesNotContain("p@ss=word", File.ReadAllText("ads/applgn.ads"));
     }
 
     [Fact]
@@ -86,6 +90,9 @@ public class SettingsTests
             File.WriteAllText(file, File.ReadAllText(file).Replace("退出", "关闭"));
             Assert.Equal(new[] { "文件", "关闭", "帮助" }, IniSettings.LoadLanguage("frmMain", en, cn, tw));
             Assert.Contains("Name0002=帮助", File.ReadAllText(file));
+            // A count above the strings the program has is cut to them.
+            File.WriteAllText(file, File.ReadAllText(file).Replace("COUNT=3", "COUNT=5"));
+            Assert.Equal(new[] { "文件", "关闭", "帮助" }, IniSettings.LoadLanguage("frmMain", en, cn, tw));
         }
         finally
         {
@@ -139,16 +146,21 @@ public class SettingsTests
         {
             form.Show();
             Assert.Equal("11000", Find<TextBox>(form, "txtChatPort").Text);
-            Assert.Equal("30", Find<TextBox>(form, "txtCollectionDelay").Text);
+            Assert.Equal("15", Find<TextBox>(form, "txtCollectionDelay").Text);
 
             Find<TextBox>(form, "txtChatPort").Text = "11500";
+            // A delay that is not a number is refused with a message, and nothing is saved.
+            Find<TextBox>(form, "txtCollectionDelay").Text = "";
+            Assert.Equal(1, AnswerMessageBoxes(() => Find<Button>(form, "btnOK").PerformClick()));
+            Assert.Equal(DialogResult.None, form.DialogResult);
+            Assert.Equal("11000", IniCSServer.MsgPort);
             Find<TextBox>(form, "txtCollectionDelay").Text = "31";
             Assert.Equal(1, AnswerMessageBoxes(() => Find<Button>(form, "btnOK").PerformClick()));
             Assert.Equal(DialogResult.OK, form.DialogResult);
         }
         IniCSServer.LoadServerFile();
         Assert.Equal("11500", IniCSServer.MsgPort);
-        Assert.Equal(15, IniCSServer.CollectionDelay);
+        Assert.Equal(31, IniCSServer.CollectionDelay);
     }
 
     [Fact]

@@ -217,7 +217,7 @@ namespace SOLRINIX.Bases.Controls
         public virtual void ControlLoad(object sender, System.EventArgs e) 
         {
             string logoPath = Application.StartupPath +"\\Icon\\title.ico";
-            string icoPath = Application.StartupPath + "\\Icon\\" + Name.Substring(0, 5).ToLower() + ".ico";
+            string icoPath = Application.StartupPath + "\\Icon\\" + Name.Substring(0, Math.Min(5, Name.Length)).ToLower() + ".ico";
             IniSettings.CreateFile(logoPath);
             IniSettings.CreateFile(icoPath);
             Icon icon = (Icon)Properties.Resources.Logo.Clone();

@@ -227,8 +227,8 @@ namespace SOLRINIX.Bases.Controls
                 foreach (Control c in ctl.Controls)
                 {
                     // Buttons are styled before the font checks, so locked subtrees still get the
-                    // colors. Each pass subscribes the hover handlers again, so repeated passes
-                    // stack handlers that set the same colors.
+                    // colors. SetBtnStyle removes its hover handlers before adding them, so
+                    // repeated passes keep one of each.
                     SetBtnStyle(c);
                     // The title bar panel and its label keep their designer font, and
                     // titleControl's children are not visited.
@@ -348,7 +348,7 @@ namespace SOLRINIX.Bases.Controls
             string titlePath = Application.StartupPath + @"\Icon\title.ico";//Title
             IniSettings.CreateFile(icoPath);
             IniSettings.CreateFile(titlePath);
-            if (File.Exists(icoPath)) this.Icon = new Icon(icoPath).Clone() as Icon;
+            if (File.Exists(icoPath)) using (Icon icon = new Icon(icoPath)) this.Icon = icon.Clone() as Icon;
             else
             {
                 using (Icon icon = Properties.Resources.Logo)
@@ -362,8 +362,7 @@ namespace SOLRINIX.Bases.Controls
 
             if (File.Exists(titlePath))
             {
-                Icon icon = Icon.ExtractAssociatedIcon(titlePath).Clone() as Icon;
-                titleIcon.Image = icon.ToBitmap();
+                using (Icon icon = Icon.ExtractAssociatedIcon(titlePath)) titleIcon.Image = icon.ToBitmap();
             }    
             else
             {
@@ -449,7 +448,7 @@ namespace SOLRINIX.Bases.Controls
                 // Within 5 px of an edge the window snaps to it. The top edge also maximizes when
                 // resizing is allowed.
                 if (MousePosition.X <= 5) this.Left = 0 - 0;
-                if (MousePosition.Y <= 5) { this.Top = 0 - 0;  if(!mStopResize) WindowState = FormWindowState.Maximized; }
+                if (MousePosition.Y <= 5) { this.Top = 0 - 0;  if(!mStopResize) { currentPosition = Location; WindowState = FormWindowState.Maximized; titleMax.Image = Properties.Resources.resd; } }
                 if (Cursor.Position.X >= w - 5) this.Left = w - Width+0;
                 if (MousePosition.Y >= Screen.GetWorkingArea(this).Height - 5) this.Top = Screen.GetWorkingArea(this).Height - Height+0;
             }   
@@ -496,6 +495,7 @@ namespace SOLRINIX.Bases.Controls
             }
             else
             {
+                currentPosition = Location;
                 WindowState = FormWindowState.Maximized;
                 titleMax.Image = Properties.Resources.resd;
             }
@@ -524,6 +524,11 @@ namespace SOLRINIX.Bases.Controls
             Button btn = ctl as Button;
             btn.ForeColor = mForeColor;
             btn.BackColor = mBackColor;
+            btn.MouseEnter -= new EventHandler(btn_MouseEnter);
+            btn.MouseLeave -= new EventHandler(btn_MouseLeave);
+            btn.MouseDown -= new MouseEventHandler(btn_MouseDown);
+            btn.MouseUp -= new MouseEventHandler(btn_MouseUp);
+            btn.EnabledChanged -= new EventHandler(btn_EnabledChanged);
             btn.MouseEnter += new EventHandler(btn_MouseEnter);
             btn.MouseLeave += new EventHandler(btn_MouseLeave);
             btn.MouseDown += new MouseEventHandler(btn_MouseDown);

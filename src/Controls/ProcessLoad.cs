@@ -5,8 +5,8 @@ using System.Windows;
 namespace SOLRINIX.Bases.Controls
 {
     /// <summary>
-    /// One static dialog serves every caller. After Close it is null, and the next call builds a
-    /// new one centred on the primary screen.
+    /// One static dialog serves every caller. After Close, by this class or by the user, the next
+    /// call builds a new one centred on the primary screen.
     /// </summary>
     public class ProcessLoad
     {
@@ -16,7 +16,7 @@ namespace SOLRINIX.Bases.Controls
         static string strTitle = "Loading......";
         private static void ShowDialog()
         {
-            if (fp == null)
+            if (fp == null || fp.IsDisposed)
             {
                 fp = new ProcessForm();
                 fp.Height = 60;

@@ -12,18 +12,23 @@ namespace SOLRINIX.Bases.Controls
             txtLocalIP.Text = IniCSServer.ServerHost;
             txtChatPort.Text = IniCSServer.MsgPort;
             txtReaderPort.Text = IniCSServer.ReaderPort;
-            // Shows twice the stored value, so a stored 15 appears as 30.
-            txtCollectionDelay.Text = (IniCSServer.CollectionDelay * 2).ToString();
+            txtCollectionDelay.Text = IniCSServer.CollectionDelay.ToString();
         }
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            // The delay is stored in seconds, as typed. Empty or non-numeric text saves nothing
+            // and keeps the dialog open.
+            int delay;
+            if (!int.TryParse(txtCollectionDelay.Text.Trim(), out delay))
+            {
+                MessageBox.Show("请输入数据存储间隔(秒)!");
+                return;
+            }
             IniCSServer.ServerHost = txtLocalIP.Text;
             IniCSServer.MsgPort = txtChatPort.Text;
             IniCSServer.ReaderPort = txtReaderPort.Text;
-            // Halved with integer division, so 31 saves as 15. Empty or non-numeric text throws
-            // here, before SaveServerFile runs.
-            IniCSServer.CollectionDelay = Convert.ToInt32(txtCollectionDelay.Text.Trim()) / 2;
+            IniCSServer.CollectionDelay = delay;
             IniCSServer.SaveServerFile();
             MessageBox.Show("参数更改,请重启软件!");
             DialogResult = DialogResult.OK;

@@ -393,13 +393,17 @@ namespace SOLRINIX.Bases.Images
         /// <param name="picbox">control or picturebox.</param>
         public void Init(Control picbox)
         {
-            // Drawing goes through a Graphics object taken from the control, so the size comes
-            // from the control and the constructor's width and height are replaced.
+            // Drawing goes into mybitmap, which the control shows as its background image, so the
+            // size comes from the control and the constructor's width and height are replaced.
             ctl = picbox;
             mWidth = picbox.Width;
             mHeight = picbox.Height;
+            if (doublebufferg != null) doublebufferg.Dispose();
+            Bitmap oldBitmap = mybitmap;
             mybitmap = new Bitmap(mWidth, mHeight);
-            doublebufferg = ctl.CreateGraphics();
+            doublebufferg = Graphics.FromImage(mybitmap);
+            ctl.BackgroundImage = mybitmap;
+            if (oldBitmap != null) oldBitmap.Dispose();
             doublebufferg.Clear(mBackColor);
             Rectangle bg = new Rectangle(0, 0, mWidth, mHeight);
             doublebufferg.FillRectangle(new SolidBrush(mBackColor), bg);
@@ -489,7 +493,9 @@ namespace SOLRINIX.Bases.Images
                         doublebufferg.DrawString(s, new Font("Times New Roman", 10), new SolidBrush(lstMainPoint[i].ForeColor), (lstMainPoint[i].Index * 100) + 200, 5);
                         doublebufferg.DrawLines(new Pen(lstMainPoint[i].ForeColor, mPenSize), lisallnew.ToArray());
                     }
-                    // Only the first series whose index matches is updated.
+                    // The control repaints from the bitmap. Only the first series whose index
+                    // matches is updated.
+                    ctl.Invalidate();
                     return;
                 }
             }
@@ -529,12 +535,12 @@ namespace SOLRINIX.Bases.Images
             {
                 for (int i = 0; i < dataarray.Length; i++)
                 {
-                    // A value is first divided by the Y value (the units per step) and then scaled
-                    // to pixels, with integer division. With a Y start of 0, a Y value of 10, a Y
-                    // step of 10 and a height of 600, the value 50 lands at y = 600 - 40 - 50 =
-                    // 510, and the value 55 lands on the same pixel. A Y value of 0 throws, the
-                    // catch swallows it, and the points built so far are returned.
-                    Point p = new Point(mMargins + (i * mXStep), mHeight - mMargins - ((dataarray[i] - mYStart) / mYValue * mYStep));
+                    // A value is scaled to pixels by the Y step per Y value (the units per step),
+                    // with integer division last. With a Y start of 0, a Y value of 10, a Y step
+                    // of 5 and a height of 600, the value 50 lands at y = 600 - 40 - 25 = 535, and
+                    // the value 52 at 534. A Y value of 0 throws, the catch swallows it, and the
+                    // points built so far are returned.
+                    Point p = new Point(mMargins + (i * mXStep), mHeight - mMargins - ((dataarray[i] - mYStart) * mYStep / mYValue));
                     mylist.Add(p);
                 }
             }
@@ -633,9 +639,9 @@ namespace SOLRINIX.Bases.Images
         {
             if (!disposedValue)
             {
+                // The control passed to Init belongs to the caller; it only stops showing the bitmap.
+                if (ctl != null) ctl.BackgroundImage = null;
                 if (mybitmap != null) mybitmap.Dispose();
-                // Disposing this object also disposes the control that was passed to Init.
-                if (ctl != null) ctl.Dispose();
                 if (doublebufferg != null) doublebufferg.Dispose();
                 disposedValue = true;
             }

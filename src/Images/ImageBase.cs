@@ -104,11 +104,11 @@ namespace SOLRINIX.Bases.Images
         public bool SaveImage(string saveFile, Image image)
         {
             string saveUrl = saveFile;
-            // Path.GetDirectoryName returns an empty string for a bare file name. CreateDirectory
-            // then throws outside the try block.
-            if (!Directory.Exists(Path.GetDirectoryName(saveUrl)))
+            // The folder comes from the full path, so a bare file name is saved in the current
+            // folder.
+            if (!Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(saveUrl))))
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(saveUrl));
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(saveUrl)));
             }
             try
             {
@@ -204,7 +204,7 @@ namespace SOLRINIX.Bases.Images
         /// <returns>压缩比</returns>
         private double GetPressBili(Size size)
         {
-            // The fixed box is 640x480 for images wider than tall.
+            // The fixed box is 640x480 for images wider than tall, 480x640 for the others.
             Size defaultSize = new Size(640, 480);
             Size defaultSize2 = new Size(480, 640);
             if (size.Width > size.Height)//横屏
@@ -221,8 +221,8 @@ namespace SOLRINIX.Bases.Images
             else
             {
                 if (size.Width < defaultSize2.Width && size.Height < defaultSize2.Height) return 1;
-                double branchWidth = Convert.ToDouble(defaultSize.Width) / Convert.ToDouble(size.Width);
-                double branchHeight = Convert.ToDouble(defaultSize.Height) / Convert.ToDouble(size.Height);
+                double branchWidth = Convert.ToDouble(defaultSize2.Width) / Convert.ToDouble(size.Width);
+                double branchHeight = Convert.ToDouble(defaultSize2.Height) / Convert.ToDouble(size.Height);
                 if (branchWidth < branchHeight) return branchWidth;
                 else return branchHeight;
             }
@@ -397,6 +397,7 @@ namespace SOLRINIX.Bases.Images
                 // their own coordinates.
                 System.Drawing.Brush brush = new System.Drawing.TextureBrush(b);
                 g.FillEllipse(brush, StartX, StartY, iWidth, iHeight);
+                brush.Dispose();
                 g.Dispose();
                 return bmpOut;
             }
@@ -416,7 +417,7 @@ namespace SOLRINIX.Bases.Images
         public void CutForSquare(System.IO.Stream fromFile, string fileSaveUrl, int side, int quality)
         {
             //加载图片
-            string saveFile = Path.GetDirectoryName(fileSaveUrl);
+            string saveFile = Path.GetDirectoryName(Path.GetFullPath(fileSaveUrl));
             if (!Directory.Exists(saveFile))  //如果不存在就创建file文件夹
                 Directory.CreateDirectory(saveFile);
             System.Drawing.Image initImage = System.Drawing.Image.FromStream(fromFile, true);
@@ -424,6 +425,7 @@ namespace SOLRINIX.Bases.Images
             if (initImage.Width <= side && initImage.Height <= side)
             {
                 initImage.Save(fileSaveUrl, System.Drawing.Imaging.ImageFormat.Jpeg);
+                initImage.Dispose();
                 return;
             }
             double newWidth = initImage.Width;
@@ -432,9 +434,7 @@ namespace SOLRINIX.Bases.Images
             //宽大于高或宽等于高（横图或正方）
             if (newWidth == newHeight)
             {
-                //如果是正方形则缩放
-                newWidth = side;
-                newHeight = side;
+                //如果是正方形则整张缩放
             }
             else
             {
@@ -489,10 +489,9 @@ namespace SOLRINIX.Bases.Images
             System.Drawing.Imaging.ImageCodecInfo ici = null;
             foreach (System.Drawing.Imaging.ImageCodecInfo codec in encoders)
             {
-                // The last matching encoder in the list wins, not necessarily the JPEG one. The
-                // file is written in whatever format that encoder produces, whatever the extension
-                // of fileSaveUrl.
-                if (codec.MimeType == "image/jpeg" || codec.MimeType == "image/bmp" || codec.MimeType == "image/png" || codec.MimeType == "image/gif")
+                // The JPEG encoder is the one that reads the quality setting. The file is written
+                // as JPEG, whatever the extension of fileSaveUrl.
+                if (codec.MimeType == "image/jpeg")
                 {
                     ici = codec;
                 }
@@ -626,7 +625,7 @@ namespace SOLRINIX.Bases.Images
                 System.Drawing.Imaging.ImageCodecInfo ici = null;
                 foreach (System.Drawing.Imaging.ImageCodecInfo codec in encoders)
                 {
-                    if (codec.MimeType == "image/jpeg" || codec.MimeType == "image/bmp" || codec.MimeType == "image/png" || codec.MimeType == "image/gif")
+                    if (codec.MimeType == "image/jpeg")
                     {
                         ici = codec;
                     }
@@ -674,7 +673,7 @@ namespace SOLRINIX.Bases.Images
             fromWidth = Math.Ceiling((double)mg.Width / tm);
             // 创建画布  
             Bitmap toMap;
-            Size toSize = new Size(newSize.Width, newSize.Height);
+            Size toSize = new Size((int)fromWidth, (int)fromHeight);
 
             toMap = new Bitmap(newSize.Width, newSize.Height);
             // 最终的图左上角的位置  
@@ -694,8 +693,8 @@ namespace SOLRINIX.Bases.Images
 
             System.Drawing.Rectangle destRectangle = new System.Drawing.Rectangle(destX, destY, toSize.Width, toSize.Height);
 
-            // The whole source is stretched onto the full newSize canvas. The returned Bitmap and
-            // its Graphics are not released here, so the caller owns the result.
+            // The whole source is drawn at the fit size, keeping its aspect ratio. The returned
+            // Bitmap and its Graphics are not released here, so the caller owns the result.
             graph.DrawImage(mg, destRectangle, 0, 0, mg.Width, mg.Height, System.Drawing.GraphicsUnit.Pixel);
             return toMap;
         }
@@ -818,16 +817,15 @@ namespace SOLRINIX.Bases.Images
         public Image ConvertTo1Bpp1(Image sourceImg)
         {
             Bitmap mybmp = new Bitmap(sourceImg);
-            int allBright = 0;
+            long allBright = 0;
             for (int i = 0; i < sourceImg.Width; i++)
                 for (int j = 0; j < sourceImg.Height; j++)
                 {
                     System.Drawing.Color tcol = mybmp.GetPixel(i, j);
                     allBright = allBright + tcol.B;
                 }
-            // The mean is taken over the blue channel only. Sums are int, so 255 per pixel
-            // overflows after about 8.4 million pixels. An image with zero width or height divides
-            // by zero here.
+            // The mean is taken over the blue channel only. The sum is a long, so large photos do
+            // not overflow it. An image with zero width or height divides by zero here.
             allBright = allBright / (sourceImg.Width * sourceImg.Height);//计算平均灰度值
             //设置灰度界线，大于这个值为黑色，小于这个值为白色
             for (int i = 0; i < sourceImg.Width; i++)
@@ -1546,9 +1544,9 @@ namespace SOLRINIX.Bases.Images
             }
             finally
             {
-                // The stream is closed after decoding. GDI+ may need the stream for the life of
-                // the Image, so later use of the result can fail for some formats.
-                ms.Close();
+                // GDI+ needs the stream for the life of the Image, so it is closed only when
+                // decoding failed.
+                if (image == null) ms.Close();
             }
             return image;
         }
