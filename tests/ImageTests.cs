@@ -88,6 +88,11 @@ public class ImageTests
         Assert.Equal(new[] { 0, 255 }, new[] { otsu.GetPixel(5, 5).R, otsu.GetPixel(35, 5).R }.Select(v => (int)v));
         var bw = (Bitmap)images.ConvertTo1Bpp1(Halves(20, 80));
         Assert.Equal(new[] { 0, 255 }, new[] { bw.GetPixel(5, 5).R, bw.GetPixel(35, 5).R }.Select(v => (int)v));
+        // A photo of nine megapixels sums its brightness past the int range.
+        Bitmap photo = Halves(255, 255, 3000, 3000);
+        photo.SetPixel(5, 5, Color.Black);
+        bw = (Bitmap)images.ConvertTo1Bpp1(photo);
+        Assert.Equal(new[] { 0, 255 }, new[] { bw.GetPixel(5, 5).R, bw.GetPixel(2995, 5).R }.Select(v => (int)v));
         Bitmap fixedCut = images.Threshoding(Halves(99, 100), 100);
         Assert.Equal(new[] { 0, 255 }, new[] { fixedCut.GetPixel(5, 5).R, fixedCut.GetPixel(35, 5).R }.Select(v => (int)v));
     }
