@@ -148,13 +148,15 @@ public class SettingsTests
             Assert.Equal("11000", Find<TextBox>(form, "txtChatPort").Text);
             Assert.Equal("15", Find<TextBox>(form, "txtCollectionDelay").Text);
 
-            Find<TextBox>(form, "txtChatPort").Text = "11500";
-            // A delay that is not a number is refused with a message, and nothing is saved.
+            // A delay or a port that is not a number is refused with a message, and nothing is saved.
             Find<TextBox>(form, "txtCollectionDelay").Text = "";
+            Assert.Equal(1, AnswerMessageBoxes(() => Find<Button>(form, "btnOK").PerformClick()));
+            Find<TextBox>(form, "txtCollectionDelay").Text = "31";
+            Find<TextBox>(form, "txtChatPort").Text = "abc";
             Assert.Equal(1, AnswerMessageBoxes(() => Find<Button>(form, "btnOK").PerformClick()));
             Assert.Equal(DialogResult.None, form.DialogResult);
             Assert.Equal("11000", IniCSServer.MsgPort);
-            Find<TextBox>(form, "txtCollectionDelay").Text = "31";
+            Find<TextBox>(form, "txtChatPort").Text = "11500";
             Assert.Equal(1, AnswerMessageBoxes(() => Find<Button>(form, "btnOK").PerformClick()));
             Assert.Equal(DialogResult.OK, form.DialogResult);
         }

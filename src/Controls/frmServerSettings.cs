@@ -17,12 +17,12 @@ namespace SOLRINIX.Bases.Controls
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            // The delay is stored in seconds, as typed. Empty or non-numeric text saves nothing
-            // and keeps the dialog open.
-            int delay;
-            if (!int.TryParse(txtCollectionDelay.Text.Trim(), out delay))
+            // The delay is stored in seconds, as typed. Empty or non-numeric text in a port or the
+            // delay saves nothing and keeps the dialog open.
+            int delay, port;
+            if (!int.TryParse(txtChatPort.Text.Trim(), out port) || !int.TryParse(txtReaderPort.Text.Trim(), out port) || !int.TryParse(txtCollectionDelay.Text.Trim(), out delay))
             {
-                MessageBox.Show("请输入数据存储间隔(秒)!");
+                MessageBox.Show("端口和数据存储间隔(秒)须为数字!");
                 return;
             }
             IniCSServer.ServerHost = txtLocalIP.Text;
