@@ -63,7 +63,7 @@ namespace SOLRINIX.Bases
                 foreach (Control c in ctl.Controls)
                 {
                     //设置按钮颜色 
-                    if (c.GetType().Name == new Button().GetType().Name)
+                    if (c.GetType().Name == typeof(Button).Name)
                     {
                         c.BackColor = System.Drawing.SystemColors.ButtonFace;
                     }

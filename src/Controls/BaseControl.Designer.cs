@@ -127,7 +127,7 @@ namespace SOLRINIX.Bases.Controls
 
         public void SetBtnStyle(Control ctl)
         {
-            if (ctl.GetType().Name != new Button().GetType().Name)
+            if (ctl.GetType().Name != typeof(Button).Name)
             {
                 return;
             }

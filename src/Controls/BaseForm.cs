@@ -242,8 +242,8 @@ namespace SOLRINIX.Bases.Controls
                     }
                     // Exact type match only, so subclasses of these strips keep their own back
                     // color.
-                    if (c.GetType() == new MenuStrip().GetType() || c.GetType() == new ToolStripMenuItem().GetType() ||
-                        c.GetType() == new StatusStrip().GetType() || c.GetType() == new ToolStripStatusLabel().GetType()) 
+                    if (c.GetType() == typeof(MenuStrip) || c.GetType() == typeof(ToolStripMenuItem) ||
+                        c.GetType() == typeof(StatusStrip) || c.GetType() == typeof(ToolStripStatusLabel)) 
                         c.BackColor = Color.White;
                 }
             }
@@ -520,7 +520,7 @@ namespace SOLRINIX.Bases.Controls
         /// </summary>
         public static void SetBtnStyle(Control ctl)
         {
-            if (ctl.GetType().Name != new Button().GetType().Name) return;
+            if (ctl.GetType().Name != typeof(Button).Name) return;
             Button btn = ctl as Button;
             btn.ForeColor = mForeColor;
             btn.BackColor = mBackColor;
