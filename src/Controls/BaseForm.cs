@@ -447,19 +447,19 @@ namespace SOLRINIX.Bases.Controls
             {
                 // Within 5 px of an edge the window snaps to it. The top edge also maximizes when
                 // resizing is allowed.
-                if (MousePosition.X <= 5) this.Left = 0 - 0;
-                if (MousePosition.Y <= 5) { this.Top = 0 - 0;  if(!mStopResize) { currentPosition = Location; WindowState = FormWindowState.Maximized; titleMax.Image = Properties.Resources.resd; } }
-                if (Cursor.Position.X >= w - 5) this.Left = w - Width+0;
-                if (MousePosition.Y >= Screen.GetWorkingArea(this).Height - 5) this.Top = Screen.GetWorkingArea(this).Height - Height+0;
+                if (MousePosition.X <= 5) this.Left = 0;
+                if (MousePosition.Y <= 5) { this.Top = 0;  if(!mStopResize) { currentPosition = Location; WindowState = FormWindowState.Maximized; titleMax.Image = Properties.Resources.resd; } }
+                if (Cursor.Position.X >= w - 5) this.Left = w - Width;
+                if (MousePosition.Y >= Screen.GetWorkingArea(this).Height - 5) this.Top = Screen.GetWorkingArea(this).Height - Height;
             }   
             // Clamping runs after the snapping, which may have maximized the window and so skips
             // this. Positions left of 0 are pulled back to 0.
             if (WindowState == FormWindowState.Normal)//窗口投射至界面外判断 
             {
-                if (this.Left < 0) this.Left = 0 - 0;
-                if (this.Top < 0) this.Top = 0 - 0;
-                if (this.Left > w - Width) this.Left = w - Width+0;
-                if (this.Top > Screen.GetWorkingArea(this).Height - Height) this.Top = Screen.GetWorkingArea(this).Height - Height+0;
+                if (this.Left < 0) this.Left = 0;
+                if (this.Top < 0) this.Top = 0;
+                if (this.Left > w - Width) this.Left = w - Width;
+                if (this.Top > Screen.GetWorkingArea(this).Height - Height) this.Top = Screen.GetWorkingArea(this).Height - Height;
             }
         }//摄动停止
 
