@@ -343,14 +343,12 @@ namespace SOLRINIX.Bases
     public static string BCDtoSTRING(byte[] j)
     {
       string strResult = string.Empty;
-      byte[] SNBuff1;
-      SNBuff1 = j;
       // Reverses the caller's array in place, so the last input byte prints first.
-      Array.Reverse(SNBuff1);
+      Array.Reverse(j);
 
       for (int i = 0; i < j.Length; i++)
       {
-        strResult += BCDtoSTRING(SNBuff1[i]);
+        strResult += BCDtoSTRING(j[i]);
       }
 
       return strResult;
@@ -411,12 +409,10 @@ namespace SOLRINIX.Bases
     {
 
       string strResult = "";
-      byte[] SNBuff1;
-      SNBuff1 = j;
       // Reversal then prepending restores the input order, but the caller's array is left
       // reversed.
-      Array.Reverse(SNBuff1);
-      foreach (byte i in SNBuff1)
+      Array.Reverse(j);
+      foreach (byte i in j)
       {
         strResult = BCDtoSTRING(i) + strResult;
       }
@@ -648,27 +644,27 @@ namespace SOLRINIX.Bases
 
     public static byte[] PlusByteArray(byte[] bytArray, int lastIndex)
     {
-      int int_start = 0;
+      int byteValue = 0;
       List<byte> bytResult = new List<byte>();
       bytResult.AddRange(bytArray);
 
       // Adds one to the first lastIndex bytes as a big-endian number. A carry out of byte 0
       // prepends 0x01, so FF FF becomes 01 00 00.
-      for (int str_index = lastIndex - 1; str_index >= 0; str_index--)
+      for (int index = lastIndex - 1; index >= 0; index--)
       {
-        int_start = bytResult[str_index];
-        if ((int_start + 1) == 256)
+        byteValue = bytResult[index];
+        if ((byteValue + 1) == 256)
         {
-          bytResult[str_index] = (byte)0;
-          if (str_index == 0)
+          bytResult[index] = 0;
+          if (index == 0)
           {
-            bytResult.Insert(0, (byte)1);
+            bytResult.Insert(0, 1);
             break;
           }
         }
         else
         {
-          bytResult[str_index]++;
+          bytResult[index]++;
           break;
         }
       }
@@ -683,20 +679,20 @@ namespace SOLRINIX.Bases
 
     public static byte[] MinusByteArray(byte[] bytArray, int lastIndex)
     {
-      int int_start = 0;
+      int byteValue = 0;
 
       // Subtracts one in place, so the caller's array is changed. A borrow past byte 0 wraps: 00
       // 00 becomes FF FF.
-      for (int str_index = lastIndex - 1; str_index >= 0; str_index--)
+      for (int index = lastIndex - 1; index >= 0; index--)
       {
-        int_start = bytArray[str_index];
-        if (int_start == 0)
+        byteValue = bytArray[index];
+        if (byteValue == 0)
         {
-          bytArray[str_index] = (byte)255;
+          bytArray[index] = 255;
         }
         else
         {
-          bytArray[str_index]--;
+          bytArray[index]--;
           break;
         }
       }

@@ -97,8 +97,7 @@ namespace SOLRINIX.Bases
 
         private void Swap(ref object x, ref object y)
         {
-            object temp = null;
-            temp = x;
+            object temp = x;
             x = y;
             y = temp;
         }

@@ -252,7 +252,7 @@ namespace SOLRINIX.Bases.Images
         {
             // The number of X steps that fit between the two margins. With width 800, margins 40
             // and an X step of 20 this is (800 - 80) / 20 = 36.
-            return (int)((mWidth - mMargins * 2) / mXStep);
+            return (mWidth - mMargins * 2) / mXStep;
         }
         /// <summary>
         /// call the number of Y.
@@ -262,7 +262,7 @@ namespace SOLRINIX.Bases.Images
         {
             // The number of Y steps that fit between the two margins. With height 600, margins 40
             // and a Y step of 10 this is (600 - 80) / 10 = 52.
-            return (int)((mHeight - mMargins * 2) / mYStep);
+            return (mHeight - mMargins * 2) / mYStep;
         }
 
         private List<DATAPoint> lstMainPoint = new List<DATAPoint>();

@@ -1310,7 +1310,7 @@ namespace SOLRINIX.Bases.Images
             {
                 System.Drawing.Image image = System.Drawing.Image.FromFile(frompath);
                 // -1 keeps the original width; a height of -1 scales with the width.
-                width = width == -1 ? Convert.ToInt32(image.Width) : width;
+                width = width == -1 ? image.Width : width;
                 height = height == -1 ? Convert.ToInt32(image.Height * width / (double)image.Width) : height;
                 Bitmap bitmap = new Bitmap(width, height);
                 Graphics g = Graphics.FromImage(bitmap);
@@ -1377,8 +1377,8 @@ namespace SOLRINIX.Bases.Images
             try
             {
                 System.Drawing.Image image = System.Drawing.Image.FromFile(frompath);
-                width = width == -1 ? Convert.ToInt32(image.Width) : width;
-                height = height == -1 ? Convert.ToInt32(image.Height) : height;
+                width = width == -1 ? image.Width : width;
+                height = height == -1 ? image.Height : height;
                 Bitmap bitmap = new Bitmap(width, height);
                 Graphics g = Graphics.FromImage(bitmap);
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
@@ -1503,9 +1503,6 @@ namespace SOLRINIX.Bases.Images
             {
                 ms = new MemoryStream();
                 bmp.Save(ms, ImageFormat.Png);
-                bmpBytes = new Byte[ms.Length];
-                // ToArray already returns a fresh array of the right length, and it replaces the
-                // one allocated just before.
                 bmpBytes = ms.ToArray();
             }
             catch (ArgumentNullException)
