@@ -440,8 +440,8 @@ namespace SOLRINIX.Bases.Images
             // If the control has been resized, the size, the bitmap and the axes are rebuilt
             // before drawing.
             if (ctl.Width != mWidth || ctl.Height != mHeight) Init(ctl);
-            List<Point> listhen;
-            List<Point> lisallnew;
+            List<Point> oldPoints;
+            List<Point> newPoints;
             for (int i = 0; i < lstMainPoint.Count; i++)
             {
                 if (lstMainPoint[i].Index == index)
@@ -449,36 +449,36 @@ namespace SOLRINIX.Bases.Images
                     // The old line is erased by drawing its points again in the background colour.
                     // This must come before AddData, because once the oldest value scrolls out the
                     // old coordinates can no longer be rebuilt.
-                    listhen = getListPoint(lstMainPoint[i].Data);
+                    oldPoints = getListPoint(lstMainPoint[i].Data);
 
                     // The whole old polyline is painted over only when the series is full, which
                     // is when the points shift left.
                     if (lstMainPoint[i].Data != null && lstMainPoint[i].Data.Length >= XCount() && lstMainPoint[i].Index == index)
                     {
-                        doublebufferg.DrawLines(new Pen(mBackColor, mPenSize), listhen.ToArray());
-                        for (int j = 0; j < listhen.Count; j++)
+                        doublebufferg.DrawLines(new Pen(mBackColor, mPenSize), oldPoints.ToArray());
+                        for (int j = 0; j < oldPoints.Count; j++)
                         {
-                            doublebufferg.DrawEllipse(new Pen(mBackColor), (float)(listhen[j].X - 1.5), (float)(listhen[j].Y - 1.5), PenSize * 3, PenSize * 3);
+                            doublebufferg.DrawEllipse(new Pen(mBackColor), (float)(oldPoints[j].X - 1.5), (float)(oldPoints[j].Y - 1.5), PenSize * 3, PenSize * 3);
                         }
                     }
                     // These indices come from the previous AddData and point into the old point
                     // list. They erase the old maximum and minimum rings and value labels.
-                    doublebufferg.DrawEllipse(new Pen(mBackColor), listhen[lstMainPoint[i].MaxIndex].X - 3, listhen[lstMainPoint[i].MaxIndex].Y - 3, PenSize * 6, PenSize * 6);
-                    doublebufferg.DrawEllipse(new Pen(mBackColor), listhen[lstMainPoint[i].MinIndex].X - 3, listhen[lstMainPoint[i].MinIndex].Y - 3, PenSize * 6, PenSize * 6);
-                    doublebufferg.DrawString(lstMainPoint[i].MaxValue.ToString(), new Font("Times New Roman", 9), new SolidBrush(mBackColor), new PointF(mMargins + 2, listhen[lstMainPoint[i].MaxIndex].Y - 15));
-                    doublebufferg.DrawString(lstMainPoint[i].MinValue.ToString(), new Font("Times New Roman", 9), new SolidBrush(mBackColor), new PointF(mMargins + 2, listhen[lstMainPoint[i].MinIndex].Y + 5));
+                    doublebufferg.DrawEllipse(new Pen(mBackColor), oldPoints[lstMainPoint[i].MaxIndex].X - 3, oldPoints[lstMainPoint[i].MaxIndex].Y - 3, PenSize * 6, PenSize * 6);
+                    doublebufferg.DrawEllipse(new Pen(mBackColor), oldPoints[lstMainPoint[i].MinIndex].X - 3, oldPoints[lstMainPoint[i].MinIndex].Y - 3, PenSize * 6, PenSize * 6);
+                    doublebufferg.DrawString(lstMainPoint[i].MaxValue.ToString(), new Font("Times New Roman", 9), new SolidBrush(mBackColor), new PointF(mMargins + 2, oldPoints[lstMainPoint[i].MaxIndex].Y - 15));
+                    doublebufferg.DrawString(lstMainPoint[i].MinValue.ToString(), new Font("Times New Roman", 9), new SolidBrush(mBackColor), new PointF(mMargins + 2, oldPoints[lstMainPoint[i].MinIndex].Y + 5));
 
 
                     // The series is trimmed to XCount, so the line never runs past the X axis.
                     lstMainPoint[i].AddData(data, XCount());
-                    lisallnew = getListPoint(lstMainPoint[i].Data);
-                    for (int j = 0; j < lisallnew.Count; j++)
+                    newPoints = getListPoint(lstMainPoint[i].Data);
+                    for (int j = 0; j < newPoints.Count; j++)
                     {
-                        doublebufferg.DrawEllipse(new Pen(lstMainPoint[i].ForeColor), (float)(lisallnew[j].X - 1.5), (float)(lisallnew[j].Y - 1.5), PenSize * 3, PenSize * 3);
+                        doublebufferg.DrawEllipse(new Pen(lstMainPoint[i].ForeColor), (float)(newPoints[j].X - 1.5), (float)(newPoints[j].Y - 1.5), PenSize * 3, PenSize * 3);
                     }
                     // The maximum and minimum of the new data are ringed in black.
-                    doublebufferg.DrawEllipse(new Pen(Color.Black), lisallnew[lstMainPoint[i].MaxIndex].X - 3, lisallnew[lstMainPoint[i].MaxIndex].Y - 3, PenSize * 6, PenSize * 6);
-                    doublebufferg.DrawEllipse(new Pen(Color.Black), lisallnew[lstMainPoint[i].MinIndex].X - 3, lisallnew[lstMainPoint[i].MinIndex].Y - 3, PenSize * 6, PenSize * 6);
+                    doublebufferg.DrawEllipse(new Pen(Color.Black), newPoints[lstMainPoint[i].MaxIndex].X - 3, newPoints[lstMainPoint[i].MaxIndex].Y - 3, PenSize * 6, PenSize * 6);
+                    doublebufferg.DrawEllipse(new Pen(Color.Black), newPoints[lstMainPoint[i].MinIndex].X - 3, newPoints[lstMainPoint[i].MinIndex].Y - 3, PenSize * 6, PenSize * 6);
 
                     // DrawLines needs at least two points, so with a single value only its dot and
                     // rings are drawn.
@@ -491,7 +491,7 @@ namespace SOLRINIX.Bases.Images
                         doublebufferg.FillRectangle(new SolidBrush(mBackColor), re);
                         string s = "Max: " + lstMainPoint[i].MaxValue + Environment.NewLine + "Min: " + lstMainPoint[i].MinValue + Environment.NewLine + "Avg: " + lstMainPoint[i].AvgValue;
                         doublebufferg.DrawString(s, new Font("Times New Roman", 10), new SolidBrush(lstMainPoint[i].ForeColor), (lstMainPoint[i].Index * 100) + 200, 5);
-                        doublebufferg.DrawLines(new Pen(lstMainPoint[i].ForeColor, mPenSize), lisallnew.ToArray());
+                        doublebufferg.DrawLines(new Pen(lstMainPoint[i].ForeColor, mPenSize), newPoints.ToArray());
                     }
                     // The control repaints from the bitmap. Only the first series whose index
                     // matches is updated.

@@ -157,33 +157,33 @@ namespace SOLRINIX.Bases.Images
         {
             Bitmap bitmap = new Bitmap(image);
             // Width*Height is computed in int before widening to long.
-            long temp = bitmap.Size.Width * bitmap.Size.Height;
+            long pixelCount = bitmap.Size.Width * bitmap.Size.Height;
             // Read before the try block, so an empty image throws to the caller instead of
             // reaching the fallback.
             Color firstPixel = bitmap.GetPixel(0, 0);
             try
             {
-                long num = 0;
-                long num2 = 0;
-                long num3 = 0;
-                long num4 = 0;
+                long sumAlpha = 0;
+                long sumRed = 0;
+                long sumGreen = 0;
+                long sumBlue = 0;
                 for (int i = 0; i < bitmap.Size.Width; i++)//图像的宽度
                 {
                     for (int j = 0; j < bitmap.Size.Height; j++)//图像的高度
                     {
                         Color color = bitmap.GetPixel(i, j);
-                        num += color.A;//图像像素的alpha（透明度）值 范围：0~255
-                        num2 += color.R;
-                        num3 += color.G;
-                        num4 += color.B;
+                        sumAlpha += color.A;//图像像素的alpha（透明度）值 范围：0~255
+                        sumRed += color.R;
+                        sumGreen += color.G;
+                        sumBlue += color.B;
                     }
                 }
                 // Integer means per channel. For example, two pixels with R of 10 and 13 give 23/2
                 // = 11.
-                int a = (int)(num / temp);
-                int r = (int)(num2 / temp);
-                int g = (int)(num3 / temp);
-                int b = (int)(num4 / temp);
+                int a = (int)(sumAlpha / pixelCount);
+                int r = (int)(sumRed / pixelCount);
+                int g = (int)(sumGreen / pixelCount);
+                int b = (int)(sumBlue / pixelCount);
                 return Color.FromArgb(a, r, g, b);
             }
             catch (Exception ex)
