@@ -576,8 +576,8 @@ namespace SOLRINIX.Bases
 
       if (isWigeand34)
       {
-        if (decLong > 4294967295)
-          decLong = 4294967295;
+        if (decLong > uint.MaxValue)
+          decLong = uint.MaxValue;
       }
       else
       {

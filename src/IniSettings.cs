@@ -300,7 +300,7 @@ namespace SOLRINIX.Bases
         }
         public static string GetLanguageString(string en, string cn)
         {
-            if (Language == 1) { return cn; }
+            if (AppsLanguage == LngType.CHN) { return cn; }
             else { return en; } 
         }
         public static string[] LoadLanguage(string fileName, string[] enArray, string[] cnArray, string[] twArray)
@@ -345,7 +345,7 @@ namespace SOLRINIX.Bases
         private static Color mAppsColor = Color.AliceBlue;
         private static int mImageType = 0;
         private static string mCompany = "";
-        private static int mCardType = 3;
+        private static int mCardType = (int)Lat.IDType.HexNineByte;
         private static int mTips = 1;
         public static string AppsName
         {

@@ -15,10 +15,10 @@ namespace SOLRINIX.Bases
         readonly string[] STRENG = { "Super", "Admin", "Operator", "Look" };
         public string GetString(int type, int lng)
         {
-            if (type >= STRCHN.Length) type = 2;
+            if (type >= STRCHN.Length) type = (int)RightsType.Operator;
             switch (lng)
             {
-                case 1: return STRCHN[type];
+                case (int)IniSettings.LngType.CHN: return STRCHN[type];
                 default: return STRENG[type];
             }
         }
@@ -30,7 +30,7 @@ namespace SOLRINIX.Bases
         {
             switch (lng)
             {
-                case 1: return STRCHN;
+                case (int)IniSettings.LngType.CHN: return STRCHN;
                 default: return STRENG;
             }
         }
@@ -38,7 +38,7 @@ namespace SOLRINIX.Bases
         {
             switch (lng)
             {
-                case 1:
+                case (int)IniSettings.LngType.CHN:
                     for (int i = 0; i < STRCHN.Length; i++)
                     {
                         if (STRCHN[i].Equals(name)) return (RightsType)i;
