@@ -1564,7 +1564,7 @@ namespace SOLRINIX.Bases.Images
             }
             else
             {
-                pictureBox.Image = new ImageBase().LoadImage(path);
+                pictureBox.Image = LoadImage(path);
             }
         }
 
